@@ -3,7 +3,6 @@
  * so callers can change it.
  */
 using System.Collections.Generic;
-using JALLEVIO.StickmanArcher.Character;
 using JALLEVIO.StickmanArcher.Data.Base;
 using UnityEngine;
 

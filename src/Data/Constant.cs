@@ -7,7 +7,6 @@
 using System.Collections.Generic;
 using JALLEVIO.StickmanArcher.Info;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 namespace JALLEVIO.StickmanArcher.Data
 {

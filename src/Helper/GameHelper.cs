@@ -7,18 +7,15 @@
  * key through GetNameItems.
  */
 using Archon.SwissArmyLib.Coroutines;
-using Archon.SwissArmyLib.Utils;
 using JALLEVIO.StickmanArcher;
 using JALLEVIO.StickmanArcher.Manager;
 using JALLEVIO.StickmanArcher.UI;
-using SickDev.DevConsole;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 namespace JALLEVIO.StickmanArcher.Helper
 {

@@ -7,11 +7,9 @@
  * InitData has finished, and before that most of the dictionaries are null. The synchronous Set
  * methods rebuild the hero and NPC lookups without running a coroutine.
  */
-using JALLEVIO.StickmanArcher.Controller.StateAI;
-using JALLEVIO.StickmanArcher.Controller.Web;
 using JALLEVIO.StickmanArcher.Data;
 using JALLEVIO.StickmanArcher.Data.Base;
-using JALLEVIO.StickmanArcher.Data.Constant;
+using static JALLEVIO.StickmanArcher.Data.Constant;
 using JALLEVIO.StickmanArcher.Data.DailyGift;
 using JALLEVIO.StickmanArcher.Data.Shop;
 using JALLEVIO.StickmanArcher.Data.SkillParty;

@@ -6,13 +6,10 @@
  * and quit handlers write player data, and on quit the timer too, to persistent prefs.
  */
 using Archon.SwissArmyLib.Coroutines;
-using JALLEVIO.StickmanArcher.AdmodController;
 using JALLEVIO.StickmanArcher.Data;
 using JALLEVIO.StickmanArcher.Data.Atlas;
-using JALLEVIO.StickmanArcher.Enums;
 using JALLEVIO.StickmanArcher.Helper;
 using JALLEVIO.StickmanArcher.Sound;
-using JALLEVIO.StickmanArcher.Tutorials;
 using JALLEVIO.StickmanArcher.UI.LoadingScene;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Sirenix.OdinInspector;

@@ -5,14 +5,12 @@
  * raising OnValueChangeTimer every frame. SaveTime stores the clock so the fallback has a value on
  * a later start.
  */
-using JALLEVIO.StickmanArcher.AdmodController;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DailyReward;
 using System;
 using System.Collections;
 using System.Globalization;
 using UnityEngine;
-using UnityEngine.Networking;
 
 namespace JALLEVIO.StickmanArcher.Manager
 {

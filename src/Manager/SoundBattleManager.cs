@@ -6,7 +6,6 @@
  */
 using JALLEVIO.StickmanArcher.Model.Character;
 using JALLEVIO.StickmanArcher.Sound;
-using JALLEVIO.StickmanArcher.Sound.Data;
 using System;
 using UnityEngine;
 

@@ -2,7 +2,6 @@
  * ScriptableObject asset that pairs one background sprite with one map prefab and exposes both
  * read-only; the prefab's property is named PrefabsMap.
  */
-using JALLEVIO.StickmanArcher.Background;
 using UnityEngine;
 
 namespace JALLEVIO.StickmanArcher.Data.Background

@@ -4,9 +4,7 @@
  * attributes only shape how the fields are shown and limited in the inspector.
  */
 using System;
-using JALLEVIO.StickmanArcher.Character;
 using Sirenix.OdinInspector;
-using Sirenix.Serialization;
 using UnityEngine;
 
 namespace JALLEVIO.StickmanArcher.Data.Base

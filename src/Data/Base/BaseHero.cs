@@ -4,7 +4,6 @@
  */
 using System;
 using System.Collections.Generic;
-using JALLEVIO.StickmanArcher.Character;
 using Sirenix.OdinInspector;
 using UnityEngine;
 
