@@ -14,7 +14,7 @@ namespace Example
             string url = args.Length > 0 ? args[0] : "http://127.0.0.1:8080/api/json/est/now";
             EngineLoop.Start(args.Length > 1 ? args[1] : null);
             var scene = Scene.Build(url);
-            bool up = EngineLoop.RunUntil(() => Advertising.Requested.Count == 2 && scene.Rewards.IsInitalized, 2000);
+            bool up = EngineLoop.RunUntil(() => Advertising.Requested.Count == 2 && scene.Rewards.IsInitalized, 5000);
             if (!up)
             {
                 Console.Error.WriteLine(!scene.Timer.IsInitialized
