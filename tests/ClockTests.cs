@@ -28,8 +28,7 @@ namespace Tests
             var timer = StartTimer(ClockUrl);
             Assert.True(EngineLoop.RunUntil(() => timer.IsInitialized, 5000));
 
-            Assert.InRange((DateTime.Now - timer.Now).TotalSeconds, -2, 62);
-            Assert.Equal(DateTime.Now.Second, timer.Now.Second, 1.0);
+            Assert.InRange((DateTime.Now - timer.Now).TotalSeconds, -0.5, 2);
             var before = timer.Now;
             EngineLoop.Frame();
             Assert.Equal(Time.deltaTime, (timer.Now - before).TotalSeconds, 3);

@@ -12,19 +12,11 @@ namespace Tests
 {
     public class DataTests : Host
     {
-        static bool Load(DataManager data)
-        {
-            bool done = false;
-            data.StartCoroutine(data.InitData(() => done = true));
-            EngineLoop.RunUntil(() => done, 50);
-            return done;
-        }
-
         [Fact]
         public void ShippedTablesLoadWithOnePartySkillPerStarGroup()
         {
             var data = Scene.AddDataManager(new GameObject("data"));
-            Assert.True(Load(data));
+            Assert.True(LoadData(data));
 
             Assert.Equal(new[] { "green_arrow", "harley_quinn", "batman" }, DataManager.BaseHeroes.Keys);
             Assert.Equal("Boss", DataManager.BaseNPC["hades"].Type.ToString());
@@ -44,7 +36,7 @@ namespace Tests
             var data = Scene.AddDataManager(new GameObject("data"));
             Scene.Set(data, "dataBaseHeroes", Asset<BaseDataHeroes>("{\"dataHeroes\": [{\"name\": \"x\", \"base_attack_value\": 1}, {\"name\": \"x\", \"base_attack_value\": 2}]}"));
             Scene.Set(data, "dataBaseNpc", Asset<BaseDataNpc>("{\"dataNpc\": [{\"name\": \"y\", \"base_gold\": 1}, {\"name\": \"y\", \"base_gold\": 2}]}"));
-            Assert.True(Load(data));
+            Assert.True(LoadData(data));
 
             Assert.Equal(2, DataManager.ListBaseHeroes.Count);
             Assert.Equal(1, Assert.Single(DataManager.BaseHeroes).Value.BaseAttack);
@@ -58,7 +50,7 @@ namespace Tests
             var data = Scene.AddDataManager(new GameObject("data"));
             Scene.Set(data, "dataAI_Hero", Asset<DataTypeAI>("{\"dataAI\": [{\"aiType\": \"Type_1\"}, {\"aiType\": \"Type_1\"}]}"));
 
-            Assert.False(Load(data));
+            Assert.False(LoadData(data));
             Assert.Empty(DataManager.DictAI_NPC);
         }
 

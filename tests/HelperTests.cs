@@ -211,10 +211,7 @@ namespace Tests
         [Fact]
         public void AiAimDrawsFromTheHeroAndNpcTables()
         {
-            var data = Scene.AddDataManager(new GameObject("data"));
-            bool loaded = false;
-            data.StartCoroutine(data.InitData(() => loaded = true));
-            EngineLoop.RunUntil(() => loaded, 50);
+            Assert.True(LoadData(Scene.AddDataManager(new GameObject("data"))));
 
             Assert.InRange(GameHelper.GetAngleFollowAIType_Hero(Constant.AiType.Type_1), 30, 40);
             Assert.InRange(GameHelper.GetAngleFollowAIType_NPC(Constant.AiType.Type_5), 150, 160);

@@ -62,6 +62,15 @@ namespace Tests
             return scene;
         }
 
+        /// <summary>Runs DataManager.InitData as GameManager does; tells whether its callback ran.</summary>
+        protected static bool LoadData(DataManager data)
+        {
+            bool done = false;
+            data.StartCoroutine(data.InitData(() => done = true));
+            EngineLoop.RunUntil(() => done, 50);
+            return done;
+        }
+
         protected static T Asset<T>(string json) where T : ScriptableObject, new()
         {
             var asset = ScriptableObject.CreateInstance<T>();
