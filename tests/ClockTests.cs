@@ -54,24 +54,7 @@ namespace Tests
         public void TriesThreeTimesThenFallsBackToTheSavedTime()
         {
             int requests = 0;
-            var failing = new HttpListener();
-            string url = "http://127.0.0.1:" + FreePort() + "/";
-            failing.Prefixes.Add(url);
-            failing.Start();
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        var context = failing.GetContext();
-                        Interlocked.Increment(ref requests);
-                        context.Response.StatusCode = 503;
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception) { }
-            }) { IsBackground = true }.Start();
+            var failing = Serve(503, "", () => Interlocked.Increment(ref requests), out string url);
             try
             {
                 var timer = StartTimer(url);
@@ -79,6 +62,8 @@ namespace Tests
                 EngineLoop.RunUntil(() => false, 50);
                 Assert.Equal(3, requests);
                 Assert.False(timer.IsInitialized);
+                timer.SaveTime();
+                Assert.False(PlayerPrefs.HasKey("last_time_play"));
 
                 var saved = new DateTime(2026, 3, 1, 10, 15, 42, DateTimeKind.Local);
                 PlayerPrefs.SetString("last_time_play", saved.ToString("O"));
@@ -92,6 +77,49 @@ namespace Tests
             {
                 failing.Close();
             }
+        }
+
+        [Fact]
+        public void AReplyItCannotReadFallsBackToTheSavedTime()
+        {
+            var saved = new DateTime(2026, 3, 1, 10, 15, 42, DateTimeKind.Local);
+            PlayerPrefs.SetString("last_time_play", saved.ToString("O"));
+            var server = Serve(200, "{\"currentDateTime\":\"soon\"}", () => { }, out string url);
+            try
+            {
+                var timer = StartTimer(url);
+                Assert.True(EngineLoop.RunUntil(() => timer.IsInitialized, 5000));
+                Assert.Equal(saved, timer.Now);
+            }
+            finally
+            {
+                server.Close();
+            }
+        }
+
+        static HttpListener Serve(int status, string body, Action onRequest, out string url)
+        {
+            var server = new HttpListener();
+            url = "http://127.0.0.1:" + FreePort() + "/";
+            server.Prefixes.Add(url);
+            server.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var context = server.GetContext();
+                        onRequest();
+                        context.Response.StatusCode = status;
+                        var bytes = System.Text.Encoding.UTF8.GetBytes(body);
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            return server;
         }
     }
 
@@ -132,6 +160,8 @@ namespace Tests
             Scene.Set(scene.Rewards, "maxTime", 0.2f);
             int ticks = 0;
             scene.Rewards.OnValueChangeTimer += () => ticks++;
+            scene.Rewards.gameObject.SetActive(false);
+            scene.Rewards.gameObject.SetActive(true);
             scene.Rewards.ClaimReward(0);
             var left = scene.Rewards.Timer;
 

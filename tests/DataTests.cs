@@ -90,6 +90,8 @@ namespace Tests
                 (SoundBattleManager.SoundPorjectileImpactProjectile, "soundImpactWepon"),
                 (SoundBattleManager.SoundPorjectileImpactVatCan, "soundImpactVatCan"),
             };
+            scene.SoundBattle.gameObject.SetActive(false);
+            scene.SoundBattle.gameObject.SetActive(true);
             var console = Console.Out;
             try
             {

@@ -95,6 +95,13 @@ namespace DailyReward
             StartCoroutine(InitializeTimer());
         }
 
+        // Start runs once, so showing the reward again after OnDisable resubscribes here.
+        private void OnEnable()
+        {
+            if (isInitalized)
+                ManagerTimer.Instance.OnValueChangeTimer += Instance_OnValueChangeTimer;
+        }
+
         private void OnDisable()
         {
             ManagerTimer.Instance.OnValueChangeTimer -= Instance_OnValueChangeTimer;

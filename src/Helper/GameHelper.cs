@@ -397,14 +397,13 @@ namespace JALLEVIO.StickmanArcher.Helper
         }
 
         /// <summary>
-        /// Draws uniformly over the values that Enum.GetValues returns, using a new System.Random
-        /// on each call. T must be an enum type, or Enum.GetValues throws.
+        /// Draws uniformly over the values that Enum.GetValues returns, using the engine's shared
+        /// generator. T must be an enum type, or Enum.GetValues throws.
         /// </summary>
         public static T GetRandomEnumValue<T>()
         {
             var values = Enum.GetValues(typeof(T));
-            System.Random random = new System.Random();
-            return (T)values.GetValue(random.Next(values.Length));
+            return (T)values.GetValue(UnityEngine.Random.Range(0, values.Length));
         }
 
         /// <summary>

@@ -1,9 +1,9 @@
 /*
  * Keeps an in-game clock. At startup it fetches the current time from a web clock service, retries
- * a few times, and falls back to the last time saved in ObscuredPrefs if every attempt fails. Once
- * set, the clock advances by frame time in Update and by measured real time across app pauses,
- * raising OnValueChangeTimer every frame. SaveTime stores the clock so the fallback has a value on
- * a later start.
+ * a few times, and falls back to the last time saved in ObscuredPrefs if every attempt fails or a
+ * reply cannot be read. Once set, the clock advances by frame time in Update and by measured real
+ * time across app pauses, raising OnValueChangeTimer every frame. SaveTime stores the clock, once
+ * set, so the fallback has a value on a later start.
  */
 using CodeStage.AntiCheat.ObscuredTypes;
 using DailyReward;
@@ -114,6 +114,8 @@ namespace JALLEVIO.StickmanArcher.Manager
 
         public void SaveTime()
         {
+            // A clock that was never set holds DateTime.MinValue, which the fallback would restore.
+            if (!isInitialized) return;
 
             string timeText = now.ToString(FMT);
             ObscuredPrefs.SetString(LAST_TIME_PLAY, timeText);
@@ -179,16 +181,28 @@ namespace JALLEVIO.StickmanArcher.Manager
                 }
                 else
                 {
-                    string response = www.text;
-                    worldClock = JsonUtility.FromJson<WorldClock>(response);
-                    string datetime = worldClock.currentDateTime;
-                    now = DateTime.ParseExact(datetime, worldClockFMT, CultureInfo.InvariantCulture.DateTimeFormat);
-                    // Adds the device clock's seconds because the parsed time stops at minutes.
-                    // For example, a reply of 10:15 read while the device shows 42 seconds becomes
-                    // 10:15:42.
-                    now = now.AddSeconds(DateTime.Now.Second);
-                    isInitialized = true;
+                    try
+                    {
+                        string response = www.text;
+                        worldClock = JsonUtility.FromJson<WorldClock>(response);
+                        string datetime = worldClock.currentDateTime;
+                        now = DateTime.ParseExact(datetime, worldClockFMT, CultureInfo.InvariantCulture.DateTimeFormat);
+                        // Adds the device clock's seconds because the parsed time stops at minutes.
+                        // For example, a reply of 10:15 read while the device shows 42 seconds becomes
+                        // 10:15:42.
+                        now = now.AddSeconds(DateTime.Now.Second);
+                        isInitialized = true;
+                    }
+                    catch (Exception e)
+                    {
+                        // A reply that cannot be read counts as a failed connection: fall back to
+                        // the saved time.
+                        isErrorConnect = true;
+                        errorMessage = e.Message;
+                        CheckTime();
+                    }
                 }
+                www.Dispose();
             }
 
             

@@ -1,8 +1,8 @@
 /*
  * Holds the battle sound clips set in the inspector and plays them through SoundManager from
  * static methods, so battle code can trigger effects without a reference to this component. The
- * static members read the instance set in Awake and cleared when the component is disabled or
- * destroyed. While no instance is set, they throw NullReferenceException.
+ * static members read the instance set in Awake and on enable, and cleared when the component is
+ * disabled or destroyed. While no instance is set, they throw NullReferenceException.
  */
 using JALLEVIO.StickmanArcher.Model.Character;
 using JALLEVIO.StickmanArcher.Sound;
@@ -76,6 +76,11 @@ namespace JALLEVIO.StickmanArcher.Manager
 
         #endregion
         void Awake()
+        {
+            instance = this;
+        }
+
+        void OnEnable()
         {
             instance = this;
         }

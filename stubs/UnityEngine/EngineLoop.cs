@@ -9,11 +9,12 @@ using System.Reflection;
 namespace UnityEngine
 {
     /// <summary>
-    /// Drives the components that the host adds: Awake when a component becomes active, Start
-    /// before its first Update, Update each frame on active components, and coroutines resumed
-    /// (null: next frame; WaitForEndOfFrame: at the frame's end; a yielded IEnumerator runs to its
-    /// end first, a yielded Coroutine is waited for). An exception in a message or coroutine is
-    /// logged and ends only that message or coroutine, as in Unity.
+    /// Drives the components that the host adds: Awake when a component first becomes active and
+    /// OnEnable each time it does, Start before its first Update, Update each frame on active
+    /// components, and coroutines resumed (null: next frame; WaitForEndOfFrame: at the frame's end;
+    /// a yielded IEnumerator runs to its end first, a yielded Coroutine is waited for). An
+    /// exception in a message or coroutine is logged and ends only that message or coroutine, as
+    /// in Unity.
     /// </summary>
     public static class EngineLoop
     {
@@ -99,12 +100,13 @@ namespace UnityEngine
         internal static void Register(Component component)
         {
             components.Add(component);
-            if (component.gameObject.activeSelf) Awake(component);
+            if (component.gameObject.activeSelf) Enable(component);
         }
 
-        internal static void Awake(Component component)
+        internal static void Enable(Component component)
         {
             if (awoken.Add(component)) Send(component, "Awake");
+            Send(component, "OnEnable");
         }
 
         internal static void Destroy(Object obj)

@@ -68,7 +68,7 @@ namespace UnityEngine
 
         public bool activeSelf { get; private set; } = true;
 
-        /// <summary>Awake runs at once on an active object, else when it is first activated.</summary>
+        /// <summary>Awake and OnEnable run at once on an active object, else when it is activated.</summary>
         public T AddComponent<T>() where T : Component, new()
         {
             var component = new T { gameObject = this, name = name };
@@ -83,7 +83,7 @@ namespace UnityEngine
             activeSelf = value;
             foreach (var component in components.ToArray())
             {
-                if (value) EngineLoop.Awake(component);
+                if (value) EngineLoop.Enable(component);
                 else EngineLoop.Send(component, "OnDisable");
             }
         }

@@ -225,7 +225,7 @@ namespace UnityEngine
     }
 
     /// <summary>A web request carried out by HttpClient.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -241,6 +241,11 @@ namespace UnityEngine
         public string error { get { return request.IsFaulted ? request.Exception.GetBaseException().Message : request.IsCanceled ? "timed out" : null; } }
 
         public string text { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
+
+        /// <summary>The request is a managed task on a shared client: nothing native to release.</summary>
+        public void Dispose()
+        {
+        }
     }
 
     public class YieldInstruction
