@@ -94,12 +94,10 @@ namespace JALLEVIO.StickmanArcher.Data
         /// </summary>
         public static int CalculateGoldReceiveSpecial(int wave)
         {
-            int gold = 0;
             int bonusPerTenWave = 250 * (wave / 10);
             int minGold = 400 + bonusPerTenWave;
             int maxGold = 750 + bonusPerTenWave;
-            gold = UnityEngine.Random.Range(minGold, maxGold + 1);
-            return gold;
+            return UnityEngine.Random.Range(minGold, maxGold + 1);
         }
 
         /// <summary>
@@ -108,15 +106,12 @@ namespace JALLEVIO.StickmanArcher.Data
         /// </summary>
         public static int CalculateGemReceiveSpeical(int wave)
         {
-            int gem = 0;
-
             List<int> list = new List<int>
             {
                 40, 50, 60, 70, 80, 90, 100, 150
             };
             var rand = UnityEngine.Random.Range(0, list.Count);
-            gem = list[rand];
-            return gem;
+            return list[rand];
         }
 
         /// <summary>
@@ -125,48 +120,42 @@ namespace JALLEVIO.StickmanArcher.Data
         /// </summary>
         public static int CalculateGoldReceiveNormal(int wave)
         {
-            int gold = 0;
             int bonusPerTenWave = 150 * (wave / 10);
             int minGold = 100 + bonusPerTenWave;
             int maxGold = 250 + bonusPerTenWave;
-            gold = UnityEngine.Random.Range(minGold, maxGold + 1);
-            return gold;
+            return UnityEngine.Random.Range(minGold, maxGold + 1);
         }
 
         public static int CalculateGoldBounsKillBoss()
         {
-            int min = 0;
-            int max = 0;
             // At wave 25 both bounds gain 400, giving 1100 to 1500 inclusive.
-            min = 700 + 200 * (BattleManager.Instance.CurrentWave / 10);
-            max = 1100 + 200 * (BattleManager.Instance.CurrentWave / 10);
+            int min = 700 + 200 * (BattleManager.Instance.CurrentWave / 10);
+            int max = 1100 + 200 * (BattleManager.Instance.CurrentWave / 10);
             int gold = UnityEngine.Random.Range(min, max + 1);
             return gold;
         }
 
         public static int CalculateGemBounsKillBoss()
         {
-            int min = 0;
-            int max = 0;
             // At wave 25 both bounds gain 10, giving 20 to 30 gems inclusive.
-            min = 10 + 5 * (BattleManager.Instance.CurrentWave / 10);
-            max = 20 + 5 * (BattleManager.Instance.CurrentWave / 10);
+            int min = 10 + 5 * (BattleManager.Instance.CurrentWave / 10);
+            int max = 20 + 5 * (BattleManager.Instance.CurrentWave / 10);
             int gem = UnityEngine.Random.Range(min, max + 1);
             return gem;
         }
 
         /// <summary>
-        /// Adds gem1, a per-wave rate for each wave past the recorded highest, to gem2, a fraction
-        /// of a gem for each replayed wave below that highest. If HightestWave already equals
-        /// finalWave, gem1 is zero.
+        /// Adds gemNewWaves, a per-wave rate for each wave past the recorded highest, to
+        /// gemReplayedWaves, a fraction of a gem for each replayed wave below that highest. If
+        /// HightestWave already equals finalWave, gemNewWaves is zero.
         /// </summary>
         public static int CalculateGemEndBattle()
         {
             int startWave = BattleManager.Instance.CachedPlayerWave;
             int finalWave = BattleManager.Instance.CurrentWave;
             int highestWave = Player.Instance.HightestWave;
-            int gem1 = 0;
-            int gem2 = 0;
+            int gemNewWaves = 0;
+            int gemReplayedWaves = 0;
             if (finalWave > highestWave)
             {
                 int distanceWillPass = finalWave - highestWave;
@@ -203,8 +192,9 @@ namespace JALLEVIO.StickmanArcher.Data
                 {
                     gemBonus = 10;
                 }
-                // Highest 12 and final 15 give 3 new waves at the 11-to-20 rate of 3, so gem1 = 9.
-                gem1 = gemBonus * distanceWillPass;
+                // Highest 12 and final 15 give 3 new waves at the 11-to-20 rate of 3, so
+                // gemNewWaves = 9.
+                gemNewWaves = gemBonus * distanceWillPass;
             }
 
             int totalWaveWillAdd = 0;
@@ -254,9 +244,9 @@ namespace JALLEVIO.StickmanArcher.Data
             }
             // The cast truncates: 0.5 × 4 gives 2, for a total of 11, while 0.25 × 3 in the first
             // bracket gives 0.
-            gem2 = (int)(ratioConvertFromWave * totalWaveWillAdd);
+            gemReplayedWaves = (int)(ratioConvertFromWave * totalWaveWillAdd);
 
-            return gem1 + gem2;
+            return gemNewWaves + gemReplayedWaves;
         }
     }
 }

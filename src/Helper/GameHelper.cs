@@ -134,11 +134,11 @@ namespace JALLEVIO.StickmanArcher.Helper
         #region StringToColor
         public static Color StringToColor(string _color)
         {
-            Color _color_color = Color.white;
+            Color color = Color.white;
             // The out parameter always overwrites the Color.white initial value, so the result of
             // a failed parse comes from ColorUtility and not from that initial value.
-            ColorUtility.TryParseHtmlString(_color, out _color_color);
-            return _color_color;
+            ColorUtility.TryParseHtmlString(_color, out color);
+            return color;
         }
         #endregion
         #region Character
@@ -203,11 +203,11 @@ namespace JALLEVIO.StickmanArcher.Helper
         /// </summary>
         public static List<Info.HeroInfo> FilterHeroesPlayerDefault()
         {
-            var uplockHeroesFilter = new List<Info.HeroInfo>();
+            var partyHeroes = new List<Info.HeroInfo>();
 
-            var lockHeroesFilter = new List<Info.HeroInfo>();
+            var otherHeroes = new List<Info.HeroInfo>();
 
-            var mainHero_1 = new List<Info.HeroInfo>();
+            var sortedHeroes = new List<Info.HeroInfo>();
 
             for (int i = 0; i < Data.Player.Instance.ListHeroInfo.Count; i++)
             {
@@ -216,29 +216,29 @@ namespace JALLEVIO.StickmanArcher.Helper
                 // each hero is placed in exactly one of the two lists.
                 if (Data.Player.Instance.PartyHeroes.Exists((string party) => party == _heroInfo.ID))
                 {
-                    uplockHeroesFilter.Add(_heroInfo);
+                    partyHeroes.Add(_heroInfo);
                 }
                 else
                 {
-                    lockHeroesFilter.Add(_heroInfo);
+                    otherHeroes.Add(_heroInfo);
                 }
             }
 
-            var sortedList1 = uplockHeroesFilter
+            var sortedPartyHeroes = partyHeroes
                .OrderByDescending(_hero => _hero.ID == Data.Player.Instance.HeroController)
                .ThenByDescending(_hero => _hero.MaxStar)
                .ThenByDescending(_hero => _hero.CurrentLevelUpgrade)
                .ThenByDescending(_hero => _hero.Rarity).ToList();
 
-            var sortedList2 = lockHeroesFilter
+            var sortedOtherHeroes = otherHeroes
                 .OrderByDescending(_hero => _hero.MaxStar)
                 .ThenByDescending(_hero => _hero.CurrentLevelUpgrade)
                .ThenByDescending(_hero => _hero.Rarity).ToList();
 
-            mainHero_1.AddRange(sortedList1);
+            sortedHeroes.AddRange(sortedPartyHeroes);
 
-            mainHero_1.AddRange(sortedList2);
-            return mainHero_1;
+            sortedHeroes.AddRange(sortedOtherHeroes);
+            return sortedHeroes;
 
         }
 
@@ -301,9 +301,9 @@ namespace JALLEVIO.StickmanArcher.Helper
                 Data.Constant.ItemType.Sunshine,
             };
 
-            float totalHealthParty1 = 0;
+            float totalHealthLeftParty = 0;
 
-            float totalHealthParty2 = 0;
+            float totalHealthRightParty = 0;
 
             // Only living, non-null characters add their current health, so dead characters count
             // as zero.
@@ -311,7 +311,7 @@ namespace JALLEVIO.StickmanArcher.Helper
             {
                 if (characterLeft[i] != null && !characterLeft[i].IsDead)
                 {
-                    totalHealthParty1 += characterLeft[i].CurrentHeath;
+                    totalHealthLeftParty += characterLeft[i].CurrentHeath;
                 }
             }
 
@@ -319,7 +319,7 @@ namespace JALLEVIO.StickmanArcher.Helper
             {
                 if (characterRight[i] != null && !characterRight[i].IsDead)
                 {
-                    totalHealthParty2 += characterRight[i].CurrentHeath;
+                    totalHealthRightParty += characterRight[i].CurrentHeath;
                 }
             }
 
@@ -327,9 +327,9 @@ namespace JALLEVIO.StickmanArcher.Helper
             // 2000 = 0.925, which takes the first branch. With the default divisors of 1 the ratio
             // is just the total health divided by 2. Float division by zero gives infinity, which
             // passes the test, or NaN, which fails it.
-            var der1 = (totalHealthParty2 + totalHealthParty1) / (heathLeftParty + heathRightParty);
+            var ratioHealthParties = (totalHealthRightParty + totalHealthLeftParty) / (heathLeftParty + heathRightParty);
 
-            if (der1 > .9f)
+            if (ratioHealthParties > .9f)
             {
                 var listItemWinBoss = new List<Data.Constant.ItemType>()
                 {
@@ -352,11 +352,11 @@ namespace JALLEVIO.StickmanArcher.Helper
                 // party alone. Example: 600 of 1000 gives 0.6, below 0.7, so the pool becomes 12
                 // entries with Buff_Hp_Party, Ice_Cold_Party and Defense_Party at 3/12 each and
                 // the rest at 1/12.
-                var der2 = totalHealthParty1 / (heathLeftParty);
+                var ratioHealthLeftParty = totalHealthLeftParty / (heathLeftParty);
 
-                if (der2 < .7f)
+                if (ratioHealthLeftParty < .7f)
                 {
-                    var listItemWinBoss = new List<Data.Constant.ItemType>()
+                    var listItemLowHealth = new List<Data.Constant.ItemType>()
                     {
                         Data.Constant.ItemType.Buff_Hp_Party,
                         Data.Constant.ItemType.Buff_Hp_Party,
@@ -365,7 +365,7 @@ namespace JALLEVIO.StickmanArcher.Helper
                         Data.Constant.ItemType.Defense_Party,
                         Data.Constant.ItemType.Defense_Party,
                     };
-                    listItemType.AddRange(listItemWinBoss);
+                    listItemType.AddRange(listItemLowHealth);
                 }
             }
 
@@ -413,19 +413,19 @@ namespace JALLEVIO.StickmanArcher.Helper
         /// </summary>
         public static int ChooseRandom(float[] arrayRand)
         {
-            float f = 0f;
-            foreach (float f2 in arrayRand)
+            float total = 0f;
+            foreach (float weight in arrayRand)
             {
-                f += f2;
+                total += weight;
             }
-            float num = UnityEngine.Random.value * f;
+            float roll = UnityEngine.Random.value * total;
             for (int i = 0; i < arrayRand.Length; i++)
             {
-                if (num < arrayRand[i])
+                if (roll < arrayRand[i])
                 {
                     return i;
                 }
-                num -= arrayRand[i];
+                roll -= arrayRand[i];
             }
             // Reached when Random.value returns exactly 1, so the roll equals the total, and the
             // last index is chosen. An empty array reaches this line and returns -1.
@@ -496,9 +496,9 @@ namespace JALLEVIO.StickmanArcher.Helper
         {
             // Format "N" gives the 32 GUID hex digits with no hyphens. The local time string added
             // afterwards depends on the current culture, so the id format changes between devices.
-            string toke = System.Guid.NewGuid().ToString("N");
-            toke = String.Format("{0}_{1}", toke, DateTime.Now.ToString());
-            return toke;
+            string id = System.Guid.NewGuid().ToString("N");
+            id = String.Format("{0}_{1}", id, DateTime.Now.ToString());
+            return id;
         }
 
         #endregion
@@ -542,19 +542,17 @@ namespace JALLEVIO.StickmanArcher.Helper
 
         public static float GetTouchForce(Vector2 startPoint, Vector2 endPoint, float maxForceRadius)
         {
-            Vector2 subtract = Vector2.zero;
-
-            subtract = endPoint - startPoint;
+            Vector2 subtract = endPoint - startPoint;
 
             // Subtracts a dead zone of 1 unit from the drag length, then scales by the radius and
             // clamps to 0–1. Example: a drag from (0,0) to (3,4) has length 5, minus 1 is 4, and
             // with radius 8 the force is 0.5. maxForceRadius must be positive to get a value in
             // 0–1.
-            var we1 = Mathf.Max(0, subtract.magnitude - 1) / maxForceRadius;
+            var touchForce = Mathf.Max(0, subtract.magnitude - 1) / maxForceRadius;
 
-            we1 = Mathf.Clamp(we1, 0, 1);
+            touchForce = Mathf.Clamp(touchForce, 0, 1);
 
-            return we1;
+            return touchForce;
         }
 
         /// <summary>
@@ -632,13 +630,9 @@ namespace JALLEVIO.StickmanArcher.Helper
         /// </summary>
         public static float GetAngleFollowAIType_Hero(Data.Constant.AiType aiType)
         {
-            float result = 0;
-
             var angle = DataManager.DictAI_Hero[aiType].AngleRotate;
 
-            result = UnityEngine.Random.Range(angle.x, angle.y);
-
-            return result;
+            return UnityEngine.Random.Range(angle.x, angle.y);
         }
 
         /// <summary>
@@ -646,13 +640,9 @@ namespace JALLEVIO.StickmanArcher.Helper
         /// </summary>
         public static float GetAngleFollowAIType_NPC(Data.Constant.AiType aiType)
         {
-            float result = 0;
-
             var angle = DataManager.DictAI_NPC[aiType].AngleRotate;
 
-            result = UnityEngine.Random.Range(angle.x, angle.y);
-
-            return result;
+            return UnityEngine.Random.Range(angle.x, angle.y);
         }
 
         #endregion
@@ -665,13 +655,9 @@ namespace JALLEVIO.StickmanArcher.Helper
         /// </summary>
         public static float GetToucForceFollowAIType_Hero(Data.Constant.AiType aiType)
         {
-            float result = 0;
-
             var force = DataManager.DictAI_Hero[aiType].ForceShoot;
 
-            result = UnityEngine.Random.Range(force.x, force.y);
-
-            return result;
+            return UnityEngine.Random.Range(force.x, force.y);
         }
 
         /// <summary>
@@ -679,13 +665,9 @@ namespace JALLEVIO.StickmanArcher.Helper
         /// </summary>
         public static float GetTouchForceFollowAIType_NPC(Data.Constant.AiType aiType)
         {
-            float result = 0;
-
             var force = DataManager.DictAI_NPC[aiType].ForceShoot;
 
-            result = UnityEngine.Random.Range(force.x, force.y);
-
-            return result;
+            return UnityEngine.Random.Range(force.x, force.y);
         }
         #endregion
 
@@ -711,8 +693,8 @@ namespace JALLEVIO.StickmanArcher.Helper
                     throw new NotSupportedException("not supported type " + typeVatCan);
             }
             var path = "Map/Map_" + index_map + "/" + nameObstacle;
-            var OBJ = Resources.Load(path, typeof(GameObject)) as GameObject;
-            return OBJ;
+            var prefab = Resources.Load(path, typeof(GameObject)) as GameObject;
+            return prefab;
         }
 
         /// <summary>
@@ -737,8 +719,8 @@ namespace JALLEVIO.StickmanArcher.Helper
                     throw new NotSupportedException("not supported type " + groundNPC);
             }
             var path = "Map/Map_" + index_map + "/" + nameObstacle;
-            var OBJ = Resources.Load(path, typeof(GameObject)) as GameObject;
-            return OBJ;
+            var prefab = Resources.Load(path, typeof(GameObject)) as GameObject;
+            return prefab;
         }
 
         /// <summary>
