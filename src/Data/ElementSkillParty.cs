@@ -58,7 +58,7 @@ namespace JALLEVIO.StickmanArcher.Data
             // Compares the requirement's star with the hero's MaxStar, not CurrentStar: a
             // requirement of batman at 3 passes for a hero with MaxStar 5 and fails at MaxStar 2.
             return listHeroRequriment
-                .Exists(i => i.BaseName == heroInfo.BaseName && !(i.CurrentStar > heroInfo.MaxStar));
+                .Exists(i => i.BaseName == heroInfo.BaseName && i.CurrentStar <= heroInfo.MaxStar);
         }
 
         public bool ActiveSkill(List<Info.HeroInfo> heroInfo)
@@ -68,7 +68,7 @@ namespace JALLEVIO.StickmanArcher.Data
                 // Each requirement needs a hero of the same base name at that star or higher. With
                 // green_arrow 2 and batman 1 required, a team with green_arrow 3 and batman 0
                 // fails. An empty requirement list returns true.
-                if (!heroInfo.Exists(hero => hero.BaseName == listHeroRequriment[i].BaseName && !(hero.CurrentStar < listHeroRequriment[i].CurrentStar)))
+                if (!heroInfo.Exists(hero => hero.BaseName == listHeroRequriment[i].BaseName && hero.CurrentStar >= listHeroRequriment[i].CurrentStar))
                 {
                     return false;
                 }
@@ -82,7 +82,7 @@ namespace JALLEVIO.StickmanArcher.Data
             for (int i = 0; i < listHeroRequriment.Count; i++)
             {
                 // Returns on the first requirement met; an empty requirement list returns false.
-                if (listHeroCheck.Exists(hero => hero.BaseName == listHeroRequriment[i].BaseName&& !(hero.CurrentStar < listHeroRequriment[i].CurrentStar)))
+                if (listHeroCheck.Exists(hero => hero.BaseName == listHeroRequriment[i].BaseName&& hero.CurrentStar >= listHeroRequriment[i].CurrentStar))
                 {
                     return true;
                 }
@@ -93,7 +93,7 @@ namespace JALLEVIO.StickmanArcher.Data
         public bool HasHeroEnoughCondition(Info.HeroInfo heroCheck)
         {
             return listHeroRequriment.Exists(i => i.BaseName == heroCheck.BaseName 
-                                                  && !(i.CurrentStar > heroCheck.CurrentStar));
+                                                  && i.CurrentStar <= heroCheck.CurrentStar);
         }
     }
 }
