@@ -62,7 +62,6 @@ namespace JALLEVIO.StickmanArcher.Data.Map
             [SerializeField]
             [HideIf("bucCoDinh",true)]
             [BoxGroup("Items Buc/Config")]
-            [HideIf("bucCoDinh",true)]
             private StartDiChuyen diChuyenLanDau;
 
             /// <summary>
@@ -235,7 +234,7 @@ namespace JALLEVIO.StickmanArcher.Data.Map
                 return MemberwiseClone();
             }
             
-            #region ideal-Methods
+            #region Methods
             /// <summary>
             /// Static source for the base_npc dropdown: one standalone name, then families of names
             /// with numeric suffixes from 1, five each for three families and three each for two
