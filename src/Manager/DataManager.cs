@@ -328,8 +328,6 @@ namespace JALLEVIO.StickmanArcher.Manager
                 dictBaseSkillParty.Add(listBaseDataSkillParty[i].Id, listBaseDataSkillParty[i]);
             }
 
-            listAllSkillParties = new List<ElementSkillParty>();
-            dictAllSkillParties = new Dictionary<string, ElementSkillParty>();
             for (int d = 0; d < listBaseDataSkillParty.Count; d++)
             {
                 DataSkill skillParty = listBaseDataSkillParty[d];
